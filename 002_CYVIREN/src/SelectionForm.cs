@@ -4,8 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using CYVIREN.Forms;
-using static Methods;
-using static TraceMethods;
+using static CYVIREN.Methods;
+using static CYVIREN.TraceMethods;
 
 
 namespace CYVIREN
