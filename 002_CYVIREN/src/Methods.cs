@@ -56,7 +56,8 @@ namespace CYVIREN
                 try
                 {
                     // ### GET ALL RUNNING INSTANCES OF PROGRAM ###
-                    foreach (var process in Process.GetProcesses().Where(x => x.ProcessName.Trim().EndsWith("Manager.exe")))
+                    // ProcessName never carries the ".exe" of the file name.
+                    foreach (var process in Process.GetProcesses().Where(x => x.ProcessName.Trim().EndsWith("Manager")))
                     {
                         // A failure on any process ends the loop early. Processes after it stay
                         // running, and the error text is stored in place of the success value.
