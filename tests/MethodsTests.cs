@@ -71,12 +71,13 @@ namespace CYVIREN
         [Test]
         public void DesignTimeEdit_OkStoresTheQuotedText_CallWithoutDialogHandsItBack()
         {
-            Assert.AreEqual(5, Edit("PROC", "ok_button"));
+            Assert.AreEqual(35, Edit("Restart when process name != PROC", "ok_button"));
 
             string newStatement = null;
 
             Assert.AreEqual(0, new Methods().DesignTimeEdit(0, null, ref newStatement, false));
-            Assert.AreEqual("\"PROC", newStatement);
+            Assert.AreEqual("\"Restart when process name != PROC\"", newStatement);
+            Assert.AreEqual("PROC,NEW_PROCESS/VALUE", Run(newStatement, "PROC,old"));
         }
 
         [Test]
@@ -87,7 +88,7 @@ namespace CYVIREN
             Assert.AreEqual(-1, Edit(null, "cancel_button"));
             Assert.AreEqual("\"earlier", Methods.Statement);
 
-            var refilled = "\"" + DebugForm.GetString(5L, 6, 91687666);
+            var refilled = "\"" + DebugForm.GetString(5L, 6, 91687666) + "\"";
 
             Assert.AreEqual(refilled.Length, Edit("  ", "ok_button"));
             Assert.AreEqual(refilled, Methods.Statement);

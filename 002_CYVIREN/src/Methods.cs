@@ -184,6 +184,8 @@ namespace CYVIREN
 
             var data = frmSelect.GetSelectedData();
 
+            frmSelect.Dispose();
+
             return data;
         }
         /// <summary>
@@ -231,10 +233,12 @@ namespace CYVIREN
             {
                 var statement = new System.Text.StringBuilder();
 
-                // Only a leading double quote is added to the selected text.
+                // The selected text is enclosed in double quotes.
                 statement.Append("\"");
 
                 statement.Append(fownd);
+
+                statement.Append("\"");
 
                 string Statement = statement.ToString();
 
