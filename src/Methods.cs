@@ -36,17 +36,17 @@ namespace CYVIREN
 
                 TraceMethods.WriteMessage("Process: " + processName);
 
-                var v = Static.ConvertCsvStringToDictionary(vars);
+                var variables = Static.ConvertCsvStringToDictionary(vars);
 
                 TraceMethods.WriteMessage("After ConvertCsvStringToDictionary");
 
-                TraceMethods.WriteVariablesAndValues(v);
+                TraceMethods.WriteVariablesAndValues(variables);
 
                 string actual = null;
 
                 // If the named variable is absent, the input string is passed back unchanged and
                 // no process is touched.
-                if (!Static.VariableNameExists(v, processName, ref actual))
+                if (!Static.VariableNameExists(variables, processName, ref actual))
                 {
                     Variables = vars;
 
@@ -66,7 +66,7 @@ namespace CYVIREN
 
                     // ### REPLACE VALUE WITH PROCESS NAME OR RESULT
                     TraceMethods.WriteMessage("Report Result to new process value");
-                    Static.ReplaceVariableValue(v, processName, "NEW_PROCESS/VALUE");
+                    Static.ReplaceVariableValue(variables, processName, "NEW_PROCESS/VALUE");
                 }
                 catch (Exception ex)
                 {
@@ -74,14 +74,14 @@ namespace CYVIREN
                     // string.
                     var errorMessage = ex.Message.Replace(Environment.NewLine, " ");
 
-                    Static.ReplaceVariableValue(v, processName, "ERROR: " + errorMessage);
+                    Static.ReplaceVariableValue(variables, processName, "ERROR: " + errorMessage);
                 }
 
                 TraceMethods.WriteMessage("After Report");
 
-                TraceMethods.WriteVariablesAndValues(v);
+                TraceMethods.WriteVariablesAndValues(variables);
 
-                Variables = Static.ConvertDictionaryToCsvString(v);
+                Variables = Static.ConvertDictionaryToCsvString(variables);
 
                 TraceMethods.WriteMessage("Updated Variables: ");
 
@@ -139,9 +139,7 @@ namespace CYVIREN
             // the text.
             if (string.IsNullOrEmpty(text))
             {
-                int length = statement.Length;
-
-                return length;
+                return statement.Length;
             }
 
             text = statement;
@@ -176,9 +174,9 @@ namespace CYVIREN
             return true;
         }
         // #### DIALOG ####
-        private static SelectedData SelectData(string delegateMethods)
+        private static SelectedData SelectData(string processName)
         {
-            var frmSelect = new SelectionForm(delegateMethods);
+            var frmSelect = new SelectionForm(processName);
 
             frmSelect.ShowDialog();
 
@@ -195,23 +193,18 @@ namespace CYVIREN
         /// </summary>
         private static void ParseStatement(string statement, out string processName)
         {
-            var success = false;
             processName = string.Empty;
 
             try
             {
                 var literalStatement = statement.Trim();
                 // Only when the statement contains "!=" is its first character removed.
-                success = literalStatement.Contains("!=");
-
-                if (success)
+                if (literalStatement.Contains("!="))
                 {
                     literalStatement = literalStatement.Substring(1);
                 }
 
-                success = literalStatement.Contains(" ");
-
-                if (success)
+                if (literalStatement.Contains(" "))
                 {
                     // Removes the last character, whatever it is, whenever any space is present.
                     literalStatement = literalStatement.Substring(0, literalStatement.Length - 1);
@@ -227,7 +220,7 @@ namespace CYVIREN
             {
             }
         }
-        private static string GetString(string fownd)
+        private static string GetString(string selectedText)
         {
             try
             {
@@ -236,13 +229,11 @@ namespace CYVIREN
                 // The selected text is enclosed in double quotes.
                 statement.Append("\"");
 
-                statement.Append(fownd);
+                statement.Append(selectedText);
 
                 statement.Append("\"");
 
-                string Statement = statement.ToString();
-
-                return Statement;
+                return statement.ToString();
             }
             catch (Exception)
             {
