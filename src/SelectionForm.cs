@@ -95,7 +95,7 @@ namespace CYVIREN
             // 
             // ok_button
             // 
-            this.ok_button.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.ok_button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.ok_button.Location = new Point(261, 100);
             this.ok_button.Margin = new Padding(4);
             this.ok_button.Name = DebugForm.GetString(15L, 5, 91688250);
@@ -107,7 +107,7 @@ namespace CYVIREN
             // 
             // cancel_button
             // 
-            this.cancel_button.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.cancel_button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.cancel_button.DialogResult = DialogResult.Cancel;
             this.cancel_button.Location = new Point(153, 100);
             this.cancel_button.Margin = new Padding(4);
@@ -120,7 +120,7 @@ namespace CYVIREN
             // 
             // restart_button
             // 
-            this.restart_button.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.restart_button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.restart_button.Location = new Point(45, 100);
             this.restart_button.Margin = new Padding(4);
             this.restart_button.Name = DebugForm.GetString(9L, 8, 91686921);
@@ -174,7 +174,7 @@ namespace CYVIREN
             this.Controls.Add(this.restart_button);
             this.Controls.Add(this.cancel_button);
             this.Controls.Add(this.ok_button);
-            this.Font = new Font(DebugForm.GetString(3L, 6, 91686946), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font(DebugForm.GetString(3L, 6, 91686946), 10F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.Margin = new Padding(4);
             this.Name = DebugForm.GetString(11L, 4, 91688371);

@@ -1,4 +1,3 @@
-using CYVIREN;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +14,7 @@ namespace CYVIREN
     /// <summary>
     /// Always appends one trailing space, so null input returns a single space.
     /// </summary>
-    public static string SubstituteAwkwardCharacters(string input) => (input + ' '.ToString()).Replace("Ĩ", "ķ").Replace("■", "⛔");
+    public static string SubstituteAwkwardCharacters(string input) => (input + " ").Replace("Ĩ", "ķ").Replace("■", "⛔");
 
     /// <summary>
     /// One variable a line, "name,value": the name ends at the first comma, the value is the rest of the line.
