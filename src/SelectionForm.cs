@@ -29,8 +29,8 @@ namespace CYVIREN
 
         void OnOk(object sender, EventArgs e)
         {
-            var selectedData = variable_textbox.Text.Trim();
-            if (string.IsNullOrEmpty(selectedData))
+            var selectedText = variable_textbox.Text.Trim();
+            if (string.IsNullOrEmpty(selectedText))
             {
                 // Blank or whitespace-only input is replaced by a default, and the dialog still
                 // closes as OK; the notice only informs, it does not keep the dialog open.
